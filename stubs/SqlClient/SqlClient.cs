@@ -1,0 +1,212 @@
+// Stand-in for SQL Server: SQL Server can't be had on these machines, so these few
+// System.Data.SqlClient members, just the ones that src/ calls, hand their work to the matching
+// classes of the Npgsql package against PostgreSQL. The T-SQL they are given is turned into
+// PostgreSQL's dialect by the general rules in SqlCommand.Translate.
+using System.Data;
+using System.Text.RegularExpressions;
+using Npgsql;
+using NpgsqlTypes;
+
+namespace System.Data.SqlClient
+{
+    public class SqlConnection
+    {
+        internal readonly NpgsqlConnection inner;
+
+        public SqlConnection(string connectionString)
+        {
+            inner = new NpgsqlConnection(connectionString);
+        }
+
+        public void Open()
+        {
+            inner.Open();
+        }
+
+        public void Close()
+        {
+            inner.Close();
+        }
+
+        public SqlTransaction BeginTransaction()
+        {
+            return new SqlTransaction(inner.BeginTransaction());
+        }
+    }
+
+    public class SqlTransaction
+    {
+        internal readonly NpgsqlTransaction inner;
+
+        internal SqlTransaction(NpgsqlTransaction inner)
+        {
+            this.inner = inner;
+        }
+
+        public void Commit()
+        {
+            inner.Commit();
+        }
+
+        public void Rollback()
+        {
+            inner.Rollback();
+        }
+    }
+
+    public class SqlParameterCollection
+    {
+        private readonly NpgsqlParameterCollection inner;
+
+        internal SqlParameterCollection(NpgsqlParameterCollection inner)
+        {
+            this.inner = inner;
+        }
+
+        /// <summary>
+        /// A bool goes as PostgreSQL's bit, the way SqlClient sends it as SQL Server's bit.
+        /// </summary>
+        public NpgsqlParameter AddWithValue(string parameterName, object value)
+        {
+            NpgsqlParameter parameter = inner.AddWithValue(parameterName, value);
+            if (value is bool)
+            {
+                parameter.NpgsqlDbType = NpgsqlDbType.Bit;
+            }
+            return parameter;
+        }
+    }
+
+    public class SqlCommand
+    {
+        internal readonly NpgsqlCommand inner = new NpgsqlCommand();
+        private SqlConnection connection;
+        private SqlTransaction transaction;
+
+        public SqlCommand()
+        {
+            Parameters = new SqlParameterCollection(inner.Parameters);
+        }
+
+        public SqlCommand(string commandText, SqlConnection connection)
+            : this()
+        {
+            CommandText = commandText;
+            Connection = connection;
+        }
+
+        public SqlParameterCollection Parameters { get; private set; }
+
+        public string CommandText
+        {
+            get { return inner.CommandText; }
+            set { inner.CommandText = Translate(value); }
+        }
+
+        public SqlConnection Connection
+        {
+            get { return connection; }
+            set { connection = value; inner.Connection = value == null ? null : value.inner; }
+        }
+
+        public SqlTransaction Transaction
+        {
+            get { return transaction; }
+            set { transaction = value; inner.Transaction = value == null ? null : value.inner; }
+        }
+
+        public int ExecuteNonQuery()
+        {
+            return inner.ExecuteNonQuery();
+        }
+
+        public SqlDataReader ExecuteReader()
+        {
+            return new SqlDataReader(inner.ExecuteReader());
+        }
+
+        /// <summary>
+        /// Outside string literals only: [name] becomes name, + becomes || (T-SQL's string
+        /// concatenation) and LIKE becomes SIMILAR TO, which keeps T-SQL's [ab] character sets,
+        /// % and _.
+        /// </summary>
+        internal static string Translate(string sql)
+        {
+            if (sql == null)
+            {
+                return null;
+            }
+            string[] parts = Regex.Split(sql, "('[^']*')");
+            for (int i = 0; i < parts.Length; i += 2)
+            {
+                string part = Regex.Replace(parts[i], @"\[([^\]]*)\]", "$1");
+                part = part.Replace("+", "||");
+                parts[i] = Regex.Replace(part, @"\bLIKE\b", "SIMILAR TO", RegexOptions.IgnoreCase);
+            }
+            return string.Concat(parts);
+        }
+    }
+
+    public class SqlDataReader
+    {
+        private readonly NpgsqlDataReader inner;
+
+        internal SqlDataReader(NpgsqlDataReader inner)
+        {
+            this.inner = inner;
+        }
+
+        public object this[int i]
+        {
+            get { return inner[i]; }
+        }
+
+        public bool Read()
+        {
+            return inner.Read();
+        }
+
+        public bool NextResult()
+        {
+            return inner.NextResult();
+        }
+
+        public void Close()
+        {
+            inner.Close();
+        }
+    }
+
+    public class SqlDataAdapter
+    {
+        internal readonly NpgsqlDataAdapter inner = new NpgsqlDataAdapter();
+
+        public SqlDataAdapter(string selectCommandText, SqlConnection selectConnection)
+        {
+            SelectCommand = new SqlCommand(selectCommandText, selectConnection);
+            inner.SelectCommand = SelectCommand.inner;
+        }
+
+        public SqlCommand SelectCommand { get; private set; }
+
+        public int Fill(DataSet dataSet, string srcTable)
+        {
+            return inner.Fill(dataSet, srcTable);
+        }
+
+        public int Update(DataSet dataSet, string srcTable)
+        {
+            return inner.Update(dataSet, srcTable);
+        }
+    }
+
+    public class SqlCommandBuilder
+    {
+        private readonly NpgsqlCommandBuilder inner;
+
+        public SqlCommandBuilder(SqlDataAdapter adapter)
+        {
+            inner = new NpgsqlCommandBuilder(adapter.inner);
+        }
+    }
+}
