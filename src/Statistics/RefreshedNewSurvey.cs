@@ -5,7 +5,7 @@ namespace ISurveyU.Statistics
 {
     /// <summary>
     /// Uses the same file as NewSurveyStatistics but updates the entry whose sheetId matches. It
-    /// has its own singleton, so it holds a separate in-memory copy of the document.
+    /// has its own singleton; ReplaceNode reloads the file, so both work on what the file holds.
     /// </summary>
     public class RefreshedNewSurvey : NewSurveyStatistics
     {

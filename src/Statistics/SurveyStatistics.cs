@@ -19,7 +19,7 @@ namespace ISurveyU.Statistics
         #region members
 
         protected XmlDocument m_doc = new XmlDocument();
-        protected object m_lock = new object();
+        protected static object m_lock = new object();
         #endregion member
 
         #region constructors(copy)
@@ -60,15 +60,16 @@ namespace ISurveyU.Statistics
             CurrentFile.Save(FilePath);
         }
         /// <summary>
-        /// Under the per-instance lock, removes the target node, rewrites its three attributes,
-        /// appends it as the last child and saves the whole file. A NullReferenceException during
-        /// lookup or rewrite returns without saving. In the second case the node has already been
-        /// removed from the in-memory document.
+        /// Under the lock that all lists share, reloads the file, so each replace works on what the
+        /// file holds, removes the target node, rewrites its three attributes, appends it as the last
+        /// child and saves the whole file. A NullReferenceException during lookup or rewrite returns
+        /// without saving.
         /// </summary>
         public void ReplaceNode(string sheetId, string title, int totalVisited)
         {
             lock (CurrentLock)
             {
+                LoadXML();
                 XmlDocument doc = CurrentFile;
                 XmlNode old_node;
                try
