@@ -121,7 +121,7 @@ namespace ISurveyU.Data
                 foreach (DataRow dataRow in thisDataSet.Tables["SheetInfo"].Rows)
                 {
                     string sheetId = (string)dataRow["SheetId"];
-                    string title = (string)dataRow["Description"];
+                    string title = (string)dataRow["Title"];
                     int totalVisited = (int)dataRow["TotalVisited"];
                     dic.Add((title + "(共" + totalVisited  + "人参与)"), sheetId);
                 } 

@@ -47,7 +47,7 @@ namespace ISurveyU.Model
             : this("", questionId, title, 0)
         {
             string _itemId = questionId + "I";
-            if (numberOfItemHasBefore < 10)
+            if (numberOfItemHasBefore < 9)
             {
                 _itemId += "0";
             }

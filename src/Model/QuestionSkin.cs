@@ -47,7 +47,7 @@ namespace ISurveyU.Model
         {
 
             string questionId = sheetId + "Q";
-            if (numberOfQuestionHasBefore < 10)
+            if (numberOfQuestionHasBefore < 9)
             {
                 questionId += "0";
             }

@@ -122,7 +122,7 @@ namespace ISurveyU.Model
 
 
             string sheetId = ownerId + "S";
-            if (numberOfSheetHasBefore < 10)
+            if (numberOfSheetHasBefore < 9)
             {
                 sheetId += "0";
             }
