@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using ISurveyU.Interface;
 using ISurveyU.Settings;
 using ISurveyU.Statistics;
@@ -86,7 +87,7 @@ namespace SheetModel.Tests
             HotSurveyStatistics.Instance.ReplaceNode("h1", "Short title", 3);
             HotSurveyStatistics.Instance.ReplaceNode("h2", "A title that is far too long", 3);
 
-            Assert.Equal("Short title" + string.Concat(System.Linq.Enumerable.Repeat("&nbsp;", 12)),
+            Assert.Equal("Short title" + string.Concat(Enumerable.Repeat("&nbsp;", 12)),
                 (string)Lists.Entries(Lists.Hot)[0].Attribute("Title"));
             Assert.Equal("A title that is far t..", (string)Lists.Entries(Lists.Hot)[1].Attribute("Title"));
         }
