@@ -30,27 +30,48 @@ namespace System.Data.SqlClient
 
         public SqlTransaction BeginTransaction()
         {
-            return new SqlTransaction(inner.BeginTransaction());
+            return new SqlTransaction(inner.BeginTransaction(), this);
+        }
+
+        /// <summary>
+        /// SQL Server's pool takes back the connection of a SqlConnection that is garbage-collected
+        /// without being closed, and src/ leaves some open that way (UserBuilder.IsUserExists);
+        /// Npgsql's pool never does, so the stand-in closes it here. The other classes keep their
+        /// SqlConnection alive while they work; one still busy with an open reader is tried again at
+        /// a later collection.
+        /// </summary>
+        ~SqlConnection()
+        {
+            if ((inner.FullState & (ConnectionState.Connecting | ConnectionState.Executing | ConnectionState.Fetching)) != 0)
+            {
+                GC.ReRegisterForFinalize(this);
+                return;
+            }
+            inner.Close();
         }
     }
 
     public class SqlTransaction
     {
         internal readonly NpgsqlTransaction inner;
+        private readonly SqlConnection connection;
 
-        internal SqlTransaction(NpgsqlTransaction inner)
+        internal SqlTransaction(NpgsqlTransaction inner, SqlConnection connection)
         {
             this.inner = inner;
+            this.connection = connection;
         }
 
         public void Commit()
         {
             inner.Commit();
+            GC.KeepAlive(connection);
         }
 
         public void Rollback()
         {
             inner.Rollback();
+            GC.KeepAlive(connection);
         }
     }
 
@@ -117,12 +138,16 @@ namespace System.Data.SqlClient
 
         public int ExecuteNonQuery()
         {
-            return inner.ExecuteNonQuery();
+            int rows = inner.ExecuteNonQuery();
+            GC.KeepAlive(connection);
+            return rows;
         }
 
         public SqlDataReader ExecuteReader()
         {
-            return new SqlDataReader(inner.ExecuteReader());
+            SqlDataReader reader = new SqlDataReader(inner.ExecuteReader());
+            GC.KeepAlive(connection);
+            return reader;
         }
 
         /// <summary>
@@ -191,12 +216,16 @@ namespace System.Data.SqlClient
 
         public int Fill(DataSet dataSet, string srcTable)
         {
-            return inner.Fill(dataSet, srcTable);
+            int rows = inner.Fill(dataSet, srcTable);
+            GC.KeepAlive(SelectCommand.Connection);
+            return rows;
         }
 
         public int Update(DataSet dataSet, string srcTable)
         {
-            return inner.Update(dataSet, srcTable);
+            int rows = inner.Update(dataSet, srcTable);
+            GC.KeepAlive(SelectCommand.Connection);
+            return rows;
         }
     }
 
