@@ -14,12 +14,13 @@ fi
 bin=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -n 1)
 as_owner() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
 
-if [ ! -s "$data/PG_VERSION" ]; then
+# A data folder left by an earlier run whose server is gone may hold a stale postmaster.pid
+# (its PID since taken by another process), so it is not reused: the folder is made afresh.
+if ! "$bin/pg_isready" -q -h 127.0.0.1 -p "$port"; then
+  rm -rf "$data"
   mkdir -p "$data"
   if [ "$(id -u)" = 0 ]; then chown postgres "$data"; fi
   as_owner "$bin/initdb" -D "$data" -U postgres --auth=trust >/dev/null
-fi
-if ! as_owner "$bin/pg_ctl" -D "$data" status >/dev/null; then
   as_owner "$bin/pg_ctl" -D "$data" -w -l "$data/server.log" \
     -o "-c listen_addresses=127.0.0.1 -p $port -k /tmp" start >/dev/null
 fi
