@@ -192,11 +192,13 @@ namespace ISurveyU.Data
                 thisCommandBuilder = new SqlCommandBuilder(thisAdapter);
                 thisDataSet = new System.Data.DataSet();
                 thisAdapter.Fill(thisDataSet, "ItemInfo");
+                // Rows[0] throws for an unknown item. The database adds the vote itself, so answers
+                // submitted at the same time all count.
                 int TotalSelected = Convert.ToInt32(thisDataSet.Tables["ItemInfo"].Rows[0]["TotalSelected"]);
-                TotalSelected++;
-                thisDataSet.Tables["ItemInfo"].Rows[0]["TotalSelected"] = TotalSelected;
                 /*进行update操作*/
-                thisAdapter.Update(thisDataSet, "ItemInfo");
+                SqlCommand sqlCommandTemp = new SqlCommand("UPDATE ItemInfo SET TotalSelected = TotalSelected + 1 WHERE ItemId = @ItemId", conn);
+                sqlCommandTemp.Parameters.AddWithValue("@ItemId", itemSelected.ItemId ?? "");
+                sqlCommandTemp.ExecuteNonQuery();
                 return 1;
             }
             catch (Exception ex)

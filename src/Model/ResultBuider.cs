@@ -15,6 +15,9 @@ namespace ISurveyU.Model
         //某份问卷的浏览数至少要多少才能进入热门问卷统计的范围
         private static int hotSurveyMinVisited = Convert.ToInt16 (ConfigurationManager.
                      AppSettings["HotSurveyMinVisited"]);
+        // A sheet's visit count is read, raised and stored under this lock, so answers submitted
+        // at the same time each count one visit.
+        private static readonly object visitLock = new object ();
 
         public event EventHandler<SheetVisitChangedEventArgs> totalVisitedChanged;
 
@@ -52,11 +55,15 @@ namespace ISurveyU.Model
             SheetDataWriter sdw = new SheetDataWriter ();
             try
             {
-                SheetSkin sheetSkin = sdr.GetSheetById (sheetId);
+                SheetSkin sheetSkin;
                 // The visit count is raised and stored before the item results, so a failure while
                 // writing items still leaves the visit counted.
-                sheetSkin.TotalVisited++;
-                sheetSkin.Store (true, sdw);
+                lock (visitLock)
+                {
+                    sheetSkin = sdr.GetSheetById (sheetId);
+                    sheetSkin.TotalVisited++;
+                    sheetSkin.Store (true, sdw);
+                }
                 foreach (string itemId in selectedItemsId)
                 {
                     Item item = new Item (itemId);

@@ -151,9 +151,9 @@ namespace System.Data.SqlClient
         }
 
         /// <summary>
-        /// Outside string literals only: [name] becomes name, + becomes || (T-SQL's string
-        /// concatenation) and LIKE becomes SIMILAR TO, which keeps T-SQL's [ab] character sets,
-        /// % and _.
+        /// Outside string literals only: [name] becomes name, a + beside a string literal becomes ||
+        /// (T-SQL's string concatenation) and LIKE becomes SIMILAR TO, which keeps T-SQL's [ab]
+        /// character sets, % and _.
         /// </summary>
         internal static string Translate(string sql)
         {
@@ -165,7 +165,7 @@ namespace System.Data.SqlClient
             for (int i = 0; i < parts.Length; i += 2)
             {
                 string part = Regex.Replace(parts[i], @"\[([^\]]*)\]", "$1");
-                part = part.Replace("+", "||");
+                part = Regex.Replace(part, @"^(\s*)\+|\+(\s*)$", "$1||$2");
                 parts[i] = Regex.Replace(part, @"\bLIKE\b", "SIMILAR TO", RegexOptions.IgnoreCase);
             }
             return string.Concat(parts);

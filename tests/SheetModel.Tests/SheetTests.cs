@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using ISurveyU.Data;
 using ISurveyU.Interface;
 using Xunit;
@@ -96,6 +97,18 @@ namespace SheetModel.Tests
             Assert.Equal(1, Count("TotalSelected", "ItemInfo", "ItemId", sheetId + "Q02I03"));
             Assert.Equal(0, Count("TotalSelected", "ItemInfo", "ItemId", sheetId + "Q01I01"));
             Assert.Equal("1", (string)Lists.Entries(Lists.New).Single(e => (string)e.Attribute("sheetId") == sheetId).Attribute("TotalVisited"));
+        }
+
+        [Fact]
+        public void AnswersSubmittedAtTheSameTimeAllCount()
+        {
+            string sheetId = Sheets.Create(Accounts.Register(), "Trip");
+
+            Parallel.For(0, 40, new ParallelOptions { MaxDegreeOfParallelism = 8 },
+                i => Assert.Equal(1, Director.GetResultUpdator().UpdateResult(new[] { sheetId + "Q01I01" })));
+
+            Assert.Equal(40, Count("TotalVisited", "SheetInfo", "SheetId", sheetId));
+            Assert.Equal(40, Count("TotalSelected", "ItemInfo", "ItemId", sheetId + "Q01I01"));
         }
 
         [Fact]
