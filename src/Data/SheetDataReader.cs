@@ -123,7 +123,9 @@ namespace ISurveyU.Data
                     string sheetId = (string)dataRow["SheetId"];
                     string title = (string)dataRow["Title"];
                     int totalVisited = (int)dataRow["TotalVisited"];
-                    dic.Add((title + "(共" + totalVisited  + "人参与)"), sheetId);
+                    string key = title + "(共" + totalVisited  + "人参与)";
+                    // Sheets that share title and count tell themselves apart by their id.
+                    dic.Add(dic.ContainsKey(key) ? key + "(" + sheetId + ")" : key, sheetId);
                 } 
             }
             catch (System.Exception)

@@ -59,10 +59,15 @@ namespace SheetModel.Tests
             string first = Sheets.Create(owner, "Trip");
             string second = Sheets.Create(owner, "Food");
             Assert.Equal(1, Director.GetResultUpdator().UpdateResult(new[] { second + "Q01I01" }));
+            string third = Sheets.Create(owner, "Trip");
 
             Dictionary<string, string> titles = Director.GetUserEditor(owner, false).GetAllSheetTitle();
 
-            Assert.Equal(new Dictionary<string, string> { { "Trip(共0人参与)", first }, { "Food(共1人参与)", second } }, titles);
+            Assert.Equal(3, titles.Count);
+            Assert.Equal(second, titles["Food(共1人参与)"]);
+            // The row order decides which of the two Trip sheets carries its id.
+            string other = titles["Trip(共0人参与)"] == first ? third : first;
+            Assert.Equal(other, titles["Trip(共0人参与)(" + other + ")"]);
         }
 
         [Fact]
