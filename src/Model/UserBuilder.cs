@@ -170,17 +170,20 @@ namespace ISurveyU.Model
         /// </summary>
         private int UpdateUser()
         {
+            UserDataController udc = new UserDataController();
             try
             {
-                UserDataController udc = new UserDataController();
                 user.Store(true, udc);
-                udc.Close();
                 return 1;
             }
             catch (DataBaseErrorException ex)
             {
                 System.Console.WriteLine(ex.Message);
                 return -1;
+            }
+            finally
+            {
+                udc.Close();
             }
         }
         #endregion
@@ -199,6 +202,7 @@ namespace ISurveyU.Model
             {
                 if (udc.IsUserLegal(userId, userPassword) < 0)
                 {
+                    udc.Close();
                     return false;
                 }
                 else
@@ -209,13 +213,16 @@ namespace ISurveyU.Model
             }
             catch 
             {
+                udc.Close();
                 throw;
             }
         }
         public bool IsUserExists(string userId)
         {
             UserDataController udc = new UserDataController();
-           return  udc.IsUserExists(userId) < 0;
+            int result = udc.IsUserExists(userId);
+            udc.Close();
+            return result < 0;
         }
 
         /// <summary>

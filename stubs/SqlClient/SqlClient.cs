@@ -35,10 +35,10 @@ namespace System.Data.SqlClient
 
         /// <summary>
         /// SQL Server's pool takes back the connection of a SqlConnection that is garbage-collected
-        /// without being closed, and src/ leaves some open that way (UserBuilder.IsUserExists);
-        /// Npgsql's pool never does, so the stand-in closes it here. The other classes keep their
-        /// SqlConnection alive while they work; one still busy with an open reader is tried again at
-        /// a later collection.
+        /// without being closed, and callers leave some open that way (a TagInfoProvider made for
+        /// one GetTags call); Npgsql's pool never does, so the stand-in closes it here. The other
+        /// classes keep their SqlConnection alive while they work; one still busy with an open
+        /// reader is tried again at a later collection.
         /// </summary>
         ~SqlConnection()
         {

@@ -40,6 +40,31 @@ namespace SheetModel.Tests
         }
 
         [Fact]
+        public void ExistenceChecksAndRefusedLoginsGiveTheirConnectionsBack()
+        {
+            string userId = Accounts.Register("right");
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            // No collection runs in the region, so a connection left open stays taken, and 110 of
+            // them would empty the pool of 100.
+            Assert.True(GC.TryStartNoGCRegion(64 * 1024 * 1024));
+            try
+            {
+                for (int i = 0; i < 110; i++)
+                {
+                    Assert.True(Director.GetUserCreator().IsUserExists(userId));
+                    Assert.False(Director.GetUserEditor(userId, true).IsUserlegal(userId, "wrong"));
+                }
+            }
+            finally
+            {
+                GC.EndNoGCRegion();
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
+        }
+
+        [Fact]
         public void LoadAProfileReadsTheStoredRow()
         {
             string userId = Accounts.Register();
