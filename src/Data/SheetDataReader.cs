@@ -36,8 +36,9 @@ namespace ISurveyU.Data
                 
                 return new SheetSkin(ownerId, sheetId, totalVisited, title, description, tag1, tag2, tag3);
             }
-            catch (System.Exception)
+            catch (System.Exception _e)
             {
+                Console.WriteLine(_e.Message);
                 return null;
 
             }
@@ -98,8 +99,9 @@ namespace ISurveyU.Data
                 return listItems;
 
             }
-            catch (System.Exception)
+            catch (System.Exception _e)
             {
+                Console.WriteLine(_e.Message);
                 return null;
 
             }

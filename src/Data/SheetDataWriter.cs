@@ -82,8 +82,9 @@ namespace ISurveyU.Data
                 sqlCommandTemp.ExecuteNonQuery();
                 return 1;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine(ex.ToString());
                 return -1;
             }
             finally
@@ -107,8 +108,9 @@ namespace ISurveyU.Data
                 sqlCommandTemp.ExecuteNonQuery();
                 return 1;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine(ex.ToString());
                 return -1;
             }
             finally

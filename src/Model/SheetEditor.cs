@@ -25,18 +25,25 @@ namespace ISurveyU.Model
         public SheetEditor(string sheetId)
         {
             SheetDataReader sdr = new SheetDataReader();
-            sheet = new Sheet(sdr.GetSheetById(sheetId));
-
-            // Questions are read by the id of the loaded sheet, and each question's items by that
-            // question's id, so the tree matches the stored data.
-            List<QuestionSkin> questionList = sdr.GetQuestionsBySheetId(sheet.ss.SheetId);
-            foreach(QuestionSkin qs in questionList)
+            try
             {
-                Question question = new Question(qs);
-                question.AddAListOfItem(sdr.GetItemsByQuestionId(question.qs.QuestionId));
-                sheet.AddAQuestion(question);
+                sheet = new Sheet(sdr.GetSheetById(sheetId));
+
+                // Questions are read by the id of the loaded sheet, and each question's items by that
+                // question's id, so the tree matches the stored data.
+                List<QuestionSkin> questionList = sdr.GetQuestionsBySheetId(sheet.ss.SheetId);
+                foreach(QuestionSkin qs in questionList)
+                {
+                    Question question = new Question(qs);
+                    question.AddAListOfItem(sdr.GetItemsByQuestionId(question.qs.QuestionId));
+                    sheet.AddAQuestion(question);
+                }
             }
-            sdr.Close();
+            finally
+            {
+                // The reader is closed also when an unknown id or a failed read throws.
+                sdr.Close();
+            }
         }
 
         public int DeleteQuestionById(string questionId)
