@@ -47,7 +47,7 @@ namespace SheetModel.Tests
             GC.WaitForPendingFinalizers();
             // No collection runs in the region, so a connection left open stays taken, and 110 of
             // them would empty the pool of 100.
-            Assert.True(GC.TryStartNoGCRegion(64 * 1024 * 1024));
+            Assert.True(GC.TryStartNoGCRegion(16 * 1024 * 1024));
             try
             {
                 for (int i = 0; i < 110; i++)
