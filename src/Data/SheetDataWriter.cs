@@ -9,7 +9,6 @@ namespace ISurveyU.Data
     public class SheetDataWriter : DataController
     {
         private string commandString;
-        private SqlCommandBuilder thisCommandBuilder;
         private SqlDataAdapter thisAdapter;
         private System.Data.DataSet thisDataSet;
         //sheetSkin
@@ -191,7 +190,6 @@ namespace ISurveyU.Data
             {
                 thisAdapter = new SqlDataAdapter(commandString, conn);
                 thisAdapter.SelectCommand.Parameters.AddWithValue("@ItemId", itemSelected.ItemId ?? "");
-                thisCommandBuilder = new SqlCommandBuilder(thisAdapter);
                 thisDataSet = new System.Data.DataSet();
                 thisAdapter.Fill(thisDataSet, "ItemInfo");
                 // Rows[0] throws for an unknown item. The database adds the vote itself, so answers
