@@ -26,7 +26,6 @@ namespace ISurveyU.Data
                 thisDataSet = new DataSet();
                 thisAdapter.Fill(thisDataSet, "SheetInfo");
                 string ownerId = (string)thisDataSet.Tables["SheetInfo"].Rows[0]["OwnerId"];
-                string _sheetId = (string)thisDataSet.Tables["SheetInfo"].Rows[0]["SheetId"];
                 string title = (string)thisDataSet.Tables["SheetInfo"].Rows[0]["Title"];
                 string description = (string)thisDataSet.Tables["SheetInfo"].Rows[0]["Description"];
                 string tag1 = (string)thisDataSet.Tables["SheetInfo"].Rows[0]["Tag1"];
@@ -93,8 +92,8 @@ namespace ISurveyU.Data
                     string itemId = (string)dataRow["ItemId"];
                     string title = (string)dataRow["Title"];
                     int totalSelected = (int)dataRow["TotalSelected"];
-                    Item qs = new Item(itemId, questionId, title, totalSelected);
-                    listItems.Add(qs);
+                    Item item = new Item(itemId, questionId, title, totalSelected);
+                    listItems.Add(item);
                 }
                 return listItems;
 
@@ -151,9 +150,9 @@ namespace ISurveyU.Data
                 foreach (DataRow dataRow in thisDataSet.Tables["SheetInfo"].Rows)
                 {
                     string sheetId = (string)dataRow["SheetId"];
-                    string ownerId = (string)dataRow["Title"];
+                    string title = (string)dataRow["Title"];
                     int totalVisited = (int)dataRow["TotalVisited"];
-                    dic.Add(sheetId, ownerId + "(" + totalVisited.ToString() + "人参与)");
+                    dic.Add(sheetId, title + "(" + totalVisited.ToString() + "人参与)");
                 }
             }
             catch (System.Exception)
