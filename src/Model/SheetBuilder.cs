@@ -32,14 +32,13 @@ namespace ISurveyU.Model
         public SheetBuilder(string ownerId)
         {
             UserBuilder ub = new UserBuilder(ownerId, false);
-            int totalVisted = ub.NumberOfSheetHasBefore;
-            sheet = new Sheet(ownerId, totalVisted);
+            sheet = new Sheet(ownerId, ub.NumberOfSheetHasBefore);
             // Subscribed here so that every sheet stored by EndCreate is pushed into the
             // newest-surveys file.
-            this.newSheetCreated += new EventHandler<SheetVisitChangedEventArgs>(SheetBuider_newSheetCreated);
+            this.newSheetCreated += new EventHandler<SheetVisitChangedEventArgs>(SheetBuilder_newSheetCreated);
         }
 
-        void SheetBuider_newSheetCreated(object sender, SheetVisitChangedEventArgs e)
+        void SheetBuilder_newSheetCreated(object sender, SheetVisitChangedEventArgs e)
         {
             NewSurveyStatistics.Instance.ReplaceNode(e.SheetId, e.Title, e.TotalVisited);
         }
