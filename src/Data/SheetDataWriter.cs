@@ -90,7 +90,7 @@ namespace ISurveyU.Data
             {
             }
         }
-        internal int WriteItem(Item Is)
+        internal int WriteItem(Item item)
         {
             commandString = "INSERT INTO ItemInfo "
                 + "([ItemId],[QuestionId],[Title],[TotalSelected]) VALUES (@ItemId,"
@@ -100,10 +100,10 @@ namespace ISurveyU.Data
             try
             {
                 SqlCommand sqlCommandTemp = new SqlCommand(commandString, conn);
-                sqlCommandTemp.Parameters.AddWithValue("@ItemId", Is.ItemId ?? "");
-                sqlCommandTemp.Parameters.AddWithValue("@QuestionId", Is.QuestionId ?? "");
-                sqlCommandTemp.Parameters.AddWithValue("@Title", Is.Title ?? "");
-                sqlCommandTemp.Parameters.AddWithValue("@TotalSelected", Is.TotalSelected);
+                sqlCommandTemp.Parameters.AddWithValue("@ItemId", item.ItemId ?? "");
+                sqlCommandTemp.Parameters.AddWithValue("@QuestionId", item.QuestionId ?? "");
+                sqlCommandTemp.Parameters.AddWithValue("@Title", item.Title ?? "");
+                sqlCommandTemp.Parameters.AddWithValue("@TotalSelected", item.TotalSelected);
                 sqlCommandTemp.ExecuteNonQuery();
                 return 1;
             }

@@ -11,7 +11,7 @@ namespace ISurveyU.Data
     {
         private SqlDataAdapter thisAdapter;
         private DataSet thisDataSet;
-        private SqlCommandBuilder thisCommnandBuilder;
+        private SqlCommandBuilder thisCommandBuilder;
         /// <summary>
         /// 增，删，改，查 命令
         /// </summary>
@@ -64,7 +64,7 @@ namespace ISurveyU.Data
                 thisAdapter = new SqlDataAdapter(commandString, conn);
                 thisAdapter.SelectCommand.Parameters.AddWithValue("@UserId", user.UserId ?? "");
                 thisDataSet = new DataSet();
-                thisCommnandBuilder = new SqlCommandBuilder(thisAdapter);
+                thisCommandBuilder = new SqlCommandBuilder(thisAdapter);
                 thisAdapter.Fill(thisDataSet, "UserInfo");
                 thisDataSet.Tables["UserInfo"].Rows[0]["Email"] = user.Email;
                 thisDataSet.Tables["UserInfo"].Rows[0]["Blog"] = user.Blog;
@@ -89,7 +89,7 @@ namespace ISurveyU.Data
             {
                 thisAdapter = new SqlDataAdapter(commandString, conn);
                 thisAdapter.SelectCommand.Parameters.AddWithValue("@UserId", userId ?? "");
-                thisCommnandBuilder = new SqlCommandBuilder(thisAdapter);
+                thisCommandBuilder = new SqlCommandBuilder(thisAdapter);
                 thisDataSet = new DataSet();
                 thisAdapter.Fill(thisDataSet, "UserInfo");
                 thisDataSet.Tables["UserInfo"].Rows[0]["Password"] = password;
@@ -113,7 +113,7 @@ namespace ISurveyU.Data
             {
                 thisAdapter = new SqlDataAdapter(commandString, conn);
                 thisAdapter.SelectCommand.Parameters.AddWithValue("@UserId", _userId ?? "");
-                thisCommnandBuilder = new SqlCommandBuilder(thisAdapter);
+                thisCommandBuilder = new SqlCommandBuilder(thisAdapter);
                 thisDataSet = new DataSet();
                 thisAdapter.Fill(thisDataSet, "UserInfo");
                 DataRow dataRow = thisDataSet.Tables["UserInfo"].Rows[0];	
@@ -150,8 +150,8 @@ namespace ISurveyU.Data
         /// 根据新建的User对象向后台添加记录
         /// 数据存储必须按顺序
         /// </summary>
-        /// <param name="userParamater">User对象</param>
-        internal int CreateNewUser(User userParamater)
+        /// <param name="user">User对象</param>
+        internal int CreateNewUser(User user)
         {
             commandString = "INSERT INTO UserInfo "+
                 "([UserId],[Password],[Email],[Blog],[QQMSN],"+
@@ -162,13 +162,13 @@ namespace ISurveyU.Data
             {
 
                 SqlCommand sqlCommand = new SqlCommand(commandString,conn);
-                sqlCommand.Parameters.AddWithValue("@UserId", userParamater.UserId ?? "");
-                sqlCommand.Parameters.AddWithValue("@Password", userParamater.Password ?? "");
-                sqlCommand.Parameters.AddWithValue("@Email", userParamater.Email ?? "");
-                sqlCommand.Parameters.AddWithValue("@Blog", userParamater.Blog ?? "");
-                sqlCommand.Parameters.AddWithValue("@QQMSN", userParamater.QQMSN ?? "");
-                sqlCommand.Parameters.AddWithValue("@NumberOfSheetHasBefore", userParamater.NumberOfSheetHasBefore);
-                sqlCommand.Parameters.AddWithValue("@IsAdmin", userParamater.IsAdmin);
+                sqlCommand.Parameters.AddWithValue("@UserId", user.UserId ?? "");
+                sqlCommand.Parameters.AddWithValue("@Password", user.Password ?? "");
+                sqlCommand.Parameters.AddWithValue("@Email", user.Email ?? "");
+                sqlCommand.Parameters.AddWithValue("@Blog", user.Blog ?? "");
+                sqlCommand.Parameters.AddWithValue("@QQMSN", user.QQMSN ?? "");
+                sqlCommand.Parameters.AddWithValue("@NumberOfSheetHasBefore", user.NumberOfSheetHasBefore);
+                sqlCommand.Parameters.AddWithValue("@IsAdmin", user.IsAdmin);
                 sqlCommand.ExecuteNonQuery(); return 1;
             }
             catch (Exception ex)
