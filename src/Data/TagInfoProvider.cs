@@ -20,7 +20,7 @@ namespace ISurveyU.Data
       List<string> list = new List<string>();
 
       SqlCommand comm = new SqlCommand(sqlStatement, conn);
-      comm.Parameters.AddWithValue("@profix", (object)profix ?? string.Empty);
+      comm.Parameters.AddWithValue("@profix", profix ?? string.Empty);
       SqlDataReader reader = comm.ExecuteReader();
       do
       {
