@@ -55,7 +55,7 @@ namespace ISurveyU.Statistics
             return list[0];
         }
         #endregion
-        #region year static member
+        #region static member
         /// <summary>
         /// Read from the appSettings key NewSurveyXmlPath. It is protected, so RefreshedNewSurvey
         /// uses the same file.

@@ -54,7 +54,7 @@ namespace ISurveyU.Statistics
             return list[0];
         }
         #endregion
-        #region year static member
+        #region static member
         /// <summary>
         /// Read from the appSettings key RecommandSurveyXmlPath.
         /// </summary>

@@ -83,7 +83,7 @@ namespace ISurveyU.Statistics
 
                 try
                 {
-                    // 2. change and store it
+                    // change and store it
                     ((XmlElement)old_node).SetAttribute("sheetId", sheetId);
                     ((XmlElement)old_node).SetAttribute("Title", GetSuitableTitle(title));
                     ((XmlElement)old_node).SetAttribute("TotalVisited", totalVisited.ToString());
